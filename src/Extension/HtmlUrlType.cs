@@ -1,0 +1,9 @@
+namespace BcwebtonTechnologies.Extension
+{
+    public enum HtmlUrlType
+    {
+        Image,
+        Video,
+        Audio
+    }
+}
