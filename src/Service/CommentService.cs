@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Threading.Tasks;
 
 namespace BcwebtonTechnologies.BloggerDotCore.Service
@@ -16,17 +17,21 @@ namespace BcwebtonTechnologies.BloggerDotCore.Service
         }
         public Task<IEnumerable<Comment>> Get()
         {
-            using (var context = new BlogContext(Configuration))
-            {
-                IEnumerable<Comment> al = context.Comments.Include(x => x.Post).ToList();
-                return Task.FromResult(al);
-            }
+            return Get(x => true);
         }
 
         public Task<IEnumerable<Comment>> Get(string postId)
         {
-            var al = Get().Result.Where(x => x.Post.PostId.Equals(postId));
-            return Task.FromResult(al);
+            return Get(x => x.Post.PostId == postId);
+        }
+
+        Task<IEnumerable<Comment>> Get(Expression<Func<Comment, bool>> predicate)
+        {
+            using (var context = new BlogContext(Configuration))
+            {
+                IEnumerable<Comment> al = context.Comments.Include(x => x.Post).Where(predicate).ToList();
+                return Task.FromResult(al);
+            }
         }
 
         public Task Add(string postId, string name, string content)
