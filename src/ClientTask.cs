@@ -16,7 +16,7 @@ namespace Client
         ICommentServices _CommentServices;
         IPageService _PageService;
         IMailService _MailService;
-        readonly bool IsCahed;
+        readonly bool IsCached;
         IMemoryCacheData MemoryCacheData;
         const string PageKey = "_PageKey";
         const string PostKey = "_PostKey";
@@ -31,7 +31,7 @@ namespace Client
             _TemplateService = new TemplateService(configuration);
             // The cache setting is read once at construction and does not change for the life of
             // this instance.
-            IsCahed = configuration.IsMemoryCacheEnable;
+            IsCached = configuration.IsMemoryCacheEnable;
             MemoryCacheData = memoryCacheData;
         }
         /// <summary>
@@ -44,7 +44,7 @@ namespace Client
             // Where(func).Take(count) runs before the sort, so the result is the first count
             // matches in source order, then sorted newest first; it is not the newest count
             // overall. With 10 matches and count 3, the first 3 found are sorted by PostedDate.
-            var al = IsCahed ? MemoryCacheData.Get<IEnumerable<Label>>(PostKey).Result.Where(func).Take(count).OrderByDescending(x => x.Post.PostedDate).Select(x =>
+            var al = IsCached ? MemoryCacheData.Get<IEnumerable<Label>>(PostKey).Result.Where(func).Take(count).OrderByDescending(x => x.Post.PostedDate).Select(x =>
             {
                 return new ViewPost
                 {
@@ -95,7 +95,7 @@ namespace Client
         {
             // The same take-then-sort order as posts applies, so count limits matches in source
             // order before they are sorted by PageDate.
-            var al = IsCahed ? MemoryCacheData.Get<IEnumerable<Page>>(PageKey).Result.Where(func).Take(Count).OrderByDescending(x => x.PageDate).Select(x => new ViewPage
+            var al = IsCached ? MemoryCacheData.Get<IEnumerable<Page>>(PageKey).Result.Where(func).Take(Count).OrderByDescending(x => x.PageDate).Select(x => new ViewPage
             {
                 PageName = x.Title,
                 TitleLink = x.Title.StringLength(50),
@@ -119,7 +119,7 @@ namespace Client
         IEnumerable<ViewComment> GetCommentValue(Func<Comment, bool> func, int Count)
         {
             // Comments always come from the service and are never read from the cache, whatever
-            // IsCahed says.
+            // IsCached says.
             var al = _CommentServices.Get().Result.Where(func).Take(Count).OrderByDescending(x => x.CommemtDate).Select(x => new ViewComment
             {
                 Name = x.Name,
