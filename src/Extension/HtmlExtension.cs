@@ -8,21 +8,19 @@ namespace BcwebtonTechnologies.Extension
     {
         public static string StringLength(this string value, int length)
         {
-            var al = value?.Length > length ? value.Substring(0, length) : value;
-            return al;
+            return value?.Length > length ? value.Substring(0, length) : value;
         }
 
         public static string GetHtmlText(this string html)
         {
-            var al = HtmlEntity.DeEntitize(html.CreateFromHtmlContent(false).DocumentNode.InnerText);
-            return al;
+            return HtmlEntity.DeEntitize(html.CreateFromHtmlContent(false).DocumentNode.InnerText);
         }
 
         public static HtmlDocument CreateFromHtmlContent(this string html, bool fixNestedTags)
         {
-            var al = new HtmlDocument { OptionFixNestedTags = fixNestedTags };
-            al.LoadHtml(html);
-            return al;
+            var document = new HtmlDocument { OptionFixNestedTags = fixNestedTags };
+            document.LoadHtml(html);
+            return document;
         }
 
         /// <summary>
@@ -31,14 +29,12 @@ namespace BcwebtonTechnologies.Extension
         public static IEnumerable<string> GetAllUrls(this HtmlDocument document, HtmlUrlType type)
         {
             var tag = type == HtmlUrlType.Image ? "img" : type.ToString().ToLower();
-            var al = document.DocumentNode.SelectNodes($"//{tag}[@src] | //{tag}//source[@src]")?.Select(x => x.GetAttributeValue("src", null));
-            return al;
+            return document.DocumentNode.SelectNodes($"//{tag}[@src] | //{tag}//source[@src]")?.Select(x => x.GetAttributeValue("src", null));
         }
 
         public static string ExtractImageUrl(this string html)
         {
-            var al = html.CreateFromHtmlContent(false).GetAllUrls(HtmlUrlType.Image)?.FirstOrDefault();
-            return al;
+            return html.CreateFromHtmlContent(false).GetAllUrls(HtmlUrlType.Image)?.FirstOrDefault();
         }
     }
 }
