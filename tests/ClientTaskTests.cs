@@ -1,5 +1,6 @@
 using BcwebtonTechnologies.BloggerDotCore;
 using Client;
+using Example;
 using System;
 using System.IO;
 using System.Linq;
